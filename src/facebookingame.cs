@@ -177,6 +177,7 @@ public class facebookingame : MonoBehaviour {
             if (!permissions.Contains("publish_actions"))
             {
                 Debug.Log("Login Facebook");
+                Panellogin.SetActive(true);
                
             }
         }
