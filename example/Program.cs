@@ -147,7 +147,7 @@ public static class Scene
         var login = Make("loginFb");
         login.AddComponent<facebookingame>().Panellogin = Make("Panellogin", login, false);
 
-        foreach (var go in objects.ToList()) if (go.activeInHierarchy) Send(go, "Start");
+        SendToActive("Start");
     }
 
     /// <summary>
@@ -168,7 +168,12 @@ public static class Scene
     public static void Frames(int count)
     {
         for (int frame = 0; frame < count; frame++)
-            foreach (var go in objects.ToList()) if (go.activeInHierarchy) Send(go, "FixedUpdate");
+            SendToActive("FixedUpdate");
+    }
+
+    static void SendToActive(string method)
+    {
+        foreach (var go in objects.ToList()) if (go.activeInHierarchy) Send(go, method);
     }
 
     /// <summary>
