@@ -104,6 +104,6 @@ public class game_controller : MonoBehaviour {
     }
     public void turnonSound()
     {
-        AudioListener.volume = 100f;
+        AudioListener.volume = 1f;
     }
 }

@@ -56,7 +56,7 @@ public class JobTests
         Find("game_controller").SendMessage("turnoffSound");
         Assert.Equal(0, AudioListener.volume);
         Find("game_controller").SendMessage("turnonSound");
-        Assert.Equal(100, AudioListener.volume);
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]
