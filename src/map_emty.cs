@@ -2,16 +2,16 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class map_emty : MonoBehaviour {
-    int currenGate;
+    int currentGate;
     public Text numbStar;
     int numb;
 	void Start () {
 	    string gate_name = transform.name.Replace(")", string.Empty);
         // This is like gate, but it skips seven characters.
         gate_name = gate_name.Substring(7);
-        currenGate = int.Parse(gate_name);
-        var current_level = game_controller.current.get_gate_active();
-        if (currenGate <= current_level)
+        currentGate = int.Parse(gate_name);
+        var active_gate = game_controller.current.get_gate_active();
+        if (currentGate <= active_gate)
         {
             activemap();
         }
@@ -37,7 +37,7 @@ public class map_emty : MonoBehaviour {
         {
            // This sums the stars of levels gate*10+1 up to gate*10+10, for example 021 to 030 for
            // gate 2, with keys padded to three digits.
-           numb+=PlayerPrefs.GetInt(string.Format("Level.{0:000}.StarsCount", (currenGate*10)+i));
+           numb+=PlayerPrefs.GetInt(string.Format("Level.{0:000}.StarsCount", (currentGate*10)+i));
         }
         // The 30 assumes 10 levels with at most 3 stars each.
         numbStar.text = numb + "/30";
