@@ -109,8 +109,7 @@ public class facebookingame : MonoBehaviour {
         // gems are saved.
         if (PlayerPrefs.GetInt("flagFB") == 0)
         {
-            int num = PlayerPrefs.GetInt("Gems") + 40;
-            PlayerPrefs.SetInt("Gems", num);
+            PlayerPrefs.SetInt("Gems", PlayerPrefs.GetInt("Gems") + 40);
             PlayerPrefs.Save();
             if (game_controller.current.sound)
             {
@@ -134,14 +133,14 @@ public class facebookingame : MonoBehaviour {
     }
     void GetUserInfo()
     {
-        FB.API(Util.GetPictureURL("me", 128, 128, null), HttpMethod.GET, FuntionGetProfilePic);
+        FB.API(Util.GetPictureURL("me", 128, 128, null), HttpMethod.GET, ProfilePicCallback);
       
 
 
 
     }
 
-    void FuntionGetProfilePic(IGraphResult result)
+    void ProfilePicCallback(IGraphResult result)
     {
         if (result.Error == null)
         {
