@@ -8,12 +8,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of the game's scripts, through the example's scene, then the branches they rest on.
-public class JobTests
+// A test for each thing the scripts do, through the example's scene, then the branches they rest on.
+public class GameTests
 {
     readonly StringWriter console = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         AccessToken.CurrentAccessToken = null;
@@ -241,7 +241,7 @@ public class JobTests
     }
 
     [Fact]
-    public void BranchesTheJobsRestOn()
+    public void BranchesTheScriptsRestOn()
     {
         // A level with no tutorial hides the hint; a page above the progress and a stored gate 0 stay shut.
         PlayerPrefs.SetInt("Sound", 1);
